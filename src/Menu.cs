@@ -157,6 +157,7 @@ public class Menu : MonoBehaviour
         yield return new WaitForSeconds(8.5f);
         GameObject.Find("Dinosound").GetComponent<AudioSource>().clip = Idledinosound;
         GameObject.Find("Dinosound").GetComponent<AudioSource>().loop = true;
+        GameObject.Find("Dinosound").GetComponent<AudioSource>().Play();
     }
     bool MenuAnim;
     bool walkkdino = false;

@@ -242,12 +242,13 @@ namespace UnityEngine
     {
     }
 
-    // Plays nothing: each change and each Play is logged.
+    // Plays nothing: each change and each Play is logged. As in the engine, a new clip stops the
+    // source.
     public class AudioSource : Component
     {
         float volumeValue = 1;
         AudioClip clipValue;
-        bool loopValue;
+        bool loopValue, playing;
 
         public float volume
         {
@@ -258,7 +259,15 @@ namespace UnityEngine
         public AudioClip clip
         {
             get => clipValue;
-            set => Change(ref clipValue, value, "clip");
+            set
+            {
+                if (playing && !Equals(clipValue, value))
+                {
+                    playing = false;
+                    Debug.Log($"{gameObject.name} stops {clipValue}");
+                }
+                Change(ref clipValue, value, "clip");
+            }
         }
 
         public bool loop
@@ -267,7 +276,11 @@ namespace UnityEngine
             set => Change(ref loopValue, value, "loop");
         }
 
-        public void Play() => Debug.Log($"{gameObject.name} plays {clip}");
+        public void Play()
+        {
+            playing = true;
+            Debug.Log($"{gameObject.name} plays {clip}");
+        }
 
         void Change<T>(ref T field, T value, string what)
         {

@@ -57,7 +57,8 @@ public class MenuTests
             Engine.Log.Where(line => line.Contains("Footstepssound")));
         Assert.Equal("(130, 5, 125.27)", Position("Dino"));
         Assert.True(Logged("[  3.58] Dino animation Walk") && Logged("[  7.58] Dino animation Roaring"));
-        Assert.True(Logged("[  7.50] Dinosound plays Roar") && Logged("[ 16.00] Dinosound clip Idle") && Logged("[ 16.00] Dinosound loop True"));
+        Assert.True(Logged("[  7.50] Dinosound plays Roar") && Logged("[ 16.00] Dinosound clip Idle") && Logged("[ 16.00] Dinosound loop True")
+            && Logged("[ 16.00] Dinosound plays Idle"));
         Assert.Equal("(130, 12, 116)", Position("Title"));
         Assert.Equal(Position("Cube5"), Position("DustEffect(Clone)"));
         Assert.Equal(new[] { "(0.4, 0.18, 5)", "(0.15, -0.05, 0)", "(0.48, 0.02, 0)", "(0.05, 0.02, 0)", "(0.74, 0.02, 0)" },
